@@ -47,8 +47,10 @@ namespace UnityEngine
             Input.mousePosition = position;
         }
 
-        public static Component Find(Type type) =>
-            Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+        public static Component Find(Type type) => Live().FirstOrDefault(type.IsInstanceOfType);
+
+        // The components of the active objects, as they stand now.
+        static List<Component> Live() => Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
 
         // One frame of realSeconds: Start, fixed steps in scaled time, Update, coroutines, LateUpdate, timed
         // destroys, then the scene that was asked for is loaded.
@@ -56,25 +58,25 @@ namespace UnityEngine
         {
             Time.deltaTime = realSeconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (var b in Behaviours().Where(b => !b.started))
+            foreach (var b in Live().OfType<MonoBehaviour>().Where(b => !b.started))
             {
                 b.started = true;
                 Call(b, "Start");
             }
             for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime * 0.999f; fixedTime -= Time.fixedDeltaTime)
             {
-                foreach (var b in Behaviours())
+                foreach (var b in Live().OfType<MonoBehaviour>())
                     Call(b, "FixedUpdate");
-                foreach (var body in Objects.ToArray().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody>()).Where(r => r != null))
+                foreach (var body in Live().OfType<Rigidbody>())
                     body.Step();
             }
-            foreach (var b in Behaviours())
+            foreach (var b in Live().OfType<MonoBehaviour>())
                 Call(b, "Update");
             var due = coroutines.Where(c => Time.time >= c.until).ToList();
             coroutines.RemoveAll(due.Contains);
             foreach (var c in due.Where(c => c.owner != null))
                 Step(c.owner, c.routine);
-            foreach (var b in Behaviours())
+            foreach (var b in Live().OfType<MonoBehaviour>())
                 Call(b, "LateUpdate");
             foreach (var t in timedDestroys.Where(t => Time.time >= t.at).ToList())
             {
@@ -91,9 +93,6 @@ namespace UnityEngine
                 BuildScene(scene);
             }
         }
-
-        static List<MonoBehaviour> Behaviours() =>
-            Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 
         internal static void Step(MonoBehaviour owner, IEnumerator routine)
         {
