@@ -77,6 +77,13 @@ public class BallController : MonoBehaviour
 			break;
         }
     }
+    private void Update()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            lastMousePos = Input.mousePosition;
+        }
+    }
     private void FixedUpdate()
     {
         if (Input.GetMouseButtonDown(0))

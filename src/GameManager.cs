@@ -164,11 +164,15 @@ public class GameManager : MonoBehaviour
         }, delegate (string zoneId)
         {
             Debug.Log("onCloseAd " + zoneId);
-
+            if (GameEnded)
+                RestartGame();
         }, delegate (string zoneId)
         {
             Debug.Log("onReward " + zoneId);
-            AudioManager.instance.Play("bgmusic");
+            if (vipgame)
+                AudioManager.instance.Play("bgmusicbeauty");
+            else
+                AudioManager.instance.Play("bgmusic");
             GameEnded = false;
             ball.DisableForHeart();
             Time.timeScale = 1f;

@@ -1,6 +1,6 @@
 // Stand-in for the Tapsell Plus ad SDK: there is no ad network here. Once initialised, every zone asked for has
-// an ad ready, and showing it opens, rewards and closes it at once; before that, and for a zone with no ready ad,
-// the error callback answers.
+// an ad ready, and showing it opens, rewards and closes it at once (a test may have the player close it before
+// its reward); before that, and for a zone with no ready ad, the error callback answers.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,11 +11,13 @@ namespace TapsellPlusSDK
     {
         static string key;
         static readonly HashSet<string> ready = new HashSet<string>();
+        public static bool ClosedBeforeReward;
 
         internal static void Reset()
         {
             key = null;
             ready.Clear();
+            ClosedBeforeReward = false;
         }
 
         public static void initialize(string appKey)
@@ -50,7 +52,8 @@ namespace TapsellPlusSDK
             if (Failed(!ready.Remove(zoneId), zoneId, "no ad is ready in " + zoneId, onError))
                 return;
             onOpenAd(zoneId);
-            onReward(zoneId);
+            if (!ClosedBeforeReward)
+                onReward(zoneId);
             onCloseAd(zoneId);
         }
 

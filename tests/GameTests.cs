@@ -257,11 +257,18 @@ public class GameTests
     }
 
     [Fact]
-    public void AdErrorRestartsTheGame()
+    public void AdErrorOrAnAdClosedBeforeItsRewardRestartsTheGame()
     {
         SceneManager.LoadScene(2);
         Do("wait 0.1");
         var game = GameManager.singleton;
+        Do("touch Death", "click GameManager.ShowVideoForByRequest");
+        Assert.NotSame(game, GameManager.singleton);
+
+        SceneManager.LoadScene(1);
+        Do("wait 0.1", "click Menu.OpenGame", "wait 0.1");
+        game = GameManager.singleton;
+        TapsellPlusSDK.TapsellPlus.ClosedBeforeReward = true;
         Do("touch Death", "click GameManager.ShowVideoForByRequest");
         Assert.NotSame(game, GameManager.singleton);
     }
