@@ -191,16 +191,12 @@ public class Host
             case 4:
                 Add<InAppStore>(null, ("products", new[] { "d1", "d2", "d3", "b1", "b2", "b3" }.Select(id => new Product { productId = id, type = Product.ProductType.Consumable }).ToArray()));
                 Reference<GameObject>("panel").SetActive(false);
-                Add<ZarinpalExample>(null, ("panel", Hide(Reference<GameObject>("payment panel"))));
+                var payment = Reference<GameObject>("payment panel");
+                payment.SetActive(false);
+                Add<ZarinpalExample>(null, ("panel", payment));
                 Add<Menu>();
                 break;
         }
-    }
-
-    static GameObject Hide(GameObject o)
-    {
-        o.SetActive(false);
-        return o;
     }
 
     // Adds a component with the given fields set and every other serialized reference linked to the scene's
