@@ -17,8 +17,8 @@ public class lvl_load : MonoBehaviour
         if (SaveLoadManager.getLevel() == 1)
         {
             HelpTextes.SetActive(true);
-            GameObject gameObject = Resources.Load("complatelevel/lvl1") as GameObject;
-            Instantiate(gameObject, gameObject.transform.position, Quaternion.identity);
+            GameObject level = Resources.Load("complatelevel/lvl1") as GameObject;
+            Instantiate(level, level.transform.position, Quaternion.identity);
 
             return;
         }
@@ -39,16 +39,15 @@ public class lvl_load : MonoBehaviour
         vipgame.SetActive(false);
         if (SaveLoadManager.getLevel() <= 170)
         {
-            int v = SaveLoadManager.getLevel();
-            GameObject gameObject = Resources.Load("complatelevel/lvl" + v) as GameObject;
-            Instantiate(gameObject, gameObject.transform.position, Quaternion.identity);
+            GameObject level = Resources.Load("complatelevel/lvl" + SaveLoadManager.getLevel()) as GameObject;
+            Instantiate(level, level.transform.position, Quaternion.identity);
         }
         else
         {
-            int getrndlvl = PlayerPrefs.GetInt("grl" + SaveLoadManager.getLevel(), 0);
+            int savedLevel = PlayerPrefs.GetInt("grl" + SaveLoadManager.getLevel(), 0);
             int lvl;
-            if (getrndlvl != 0)
-                lvl = getrndlvl;
+            if (savedLevel != 0)
+                lvl = savedLevel;
             else
             {
                 System.Random random = new System.Random();
@@ -56,8 +55,8 @@ public class lvl_load : MonoBehaviour
                 PlayerPrefs.SetInt("grl" + SaveLoadManager.getLevel(), lvl);
             }
 
-            GameObject mm = Resources.Load("complatelevel/lvl" + lvl) as GameObject;
-            Instantiate(mm, mm.transform.position, Quaternion.identity);
+            GameObject level = Resources.Load("complatelevel/lvl" + lvl) as GameObject;
+            Instantiate(level, level.transform.position, Quaternion.identity);
         }
 
 
