@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class Goal : MonoBehaviour
 {
-    private void OnTriggerEnter(Collider colloder)
+    private void OnTriggerEnter(Collider other)
     {
-        if (!colloder.GetComponent<BallController>() || GameManager.singleton.GameEnded)
+        if (!other.GetComponent<BallController>() || GameManager.singleton.GameEnded)
             return;
 
         Debug.Log("Gol Was Touched");
