@@ -29,9 +29,8 @@ public class CameraController : MonoBehaviour
         BallMaterial.color = Good[rndm];
         GoodMaterial.color = Good[rndm];
         DeathMaterial.color = Death[rndm];
-        float speed = 1.9550002f;
 
-        setSpeed(speed);
+        setSpeed(1.9550002f);
     }
 
     public void setSpeed(float f)

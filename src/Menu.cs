@@ -101,8 +101,7 @@ public class Menu : MonoBehaviour
 
     public void rus()
     {
-        System.Random ress1 = new System.Random();
-        int count = ress1.Next(999, 9999999);
+        int count = new System.Random().Next(999, 9999999);
         FindObjectOfType<AudioManager>().Play("click");
         MMVibrationManager.Haptic(HapticTypes.Selection);
         if (SaveLoadManager.RelaseFor() == 1)
